@@ -1,0 +1,32 @@
+using UnityEngine;
+using WelbeVel.MoreGames;
+using WelbeVel.Common;
+
+public class ExitGame : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+
+    public void Yes()
+    {
+        Application.Quit();
+        Debug.Log("Application.Quit ();");
+    }
+
+    public void No()
+    {
+        Destroy(gameObject);
+    }
+
+    public void ShowMoreGame()
+    {
+        MoreGamesManager.GetInstance().Show();
+        Destroy(gameObject);
+    }
+
+
+  
+}
