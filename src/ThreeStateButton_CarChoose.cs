@@ -1,0 +1,1 @@
+public class ThreeStateButton_CarChoose : UnityEngine.MonoBehaviour { }

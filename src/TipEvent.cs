@@ -1,0 +1,5 @@
+[System.Serializable]
+public class TipEvent : UnityEngine.Events.UnityEvent
+{
+    public string eventName;
+}

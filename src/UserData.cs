@@ -1,0 +1,5 @@
+public class UserData
+{
+    public int nowlevel = 1;
+    public int money;
+}
