@@ -133,8 +133,8 @@ public class JobTests
         Sees(Run("CarParkUICtrl.ToggleLoaderSliderControl true false\nlook"), "CrankObj inactive", "crankSliderMask active scale (0.00, 0.00, 0.00)");
         Obj("crankSlider").GetComponent<Slider>().value = 0;
         Sees(Run("CarParkUICtrl.ToggleLoaderSliderControl true\nlook"), "crankSlider active value 1", "crankSliderMask active");
-        Obj("shovelSlider").GetComponent<Slider>().value = 0.5f;
-        Sees(Run("CarParkUICtrl.InitLoaderSlider\nlook"), "LoaderShovel active turned (30.00, 0.00, 0.00)");
+        Obj("crankSlider").GetComponent<Slider>().value = 0.5f;
+        Sees(Run("CarParkUICtrl.InitLoaderSlider\nlook"), "LoaderCrank active turned (30.00, 0.00, 0.00)", "SnowClearer inactive");
     }
 
     [Fact]
