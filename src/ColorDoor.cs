@@ -10,12 +10,12 @@ public class ColorDoor : MonoBehaviour {
 	void Start () {
         mat = GetComponent<Renderer>().material;
 
-        Sequence mScale = DOTween.Sequence();
+        Sequence colors = DOTween.Sequence();
 
-        mScale.Append(mat.DOColor(Color.red*0.5f, .3f));
-        mScale.Append(mat.DOColor(Color.green* 0.5f, .3f));
-        mScale.Append(mat.DOColor(Color.yellow * 0.5f, .3f));
-        mScale.SetLoops(-1, LoopType.Restart).SetEase(Ease.Linear);
+        colors.Append(mat.DOColor(Color.red*0.5f, .3f));
+        colors.Append(mat.DOColor(Color.green* 0.5f, .3f));
+        colors.Append(mat.DOColor(Color.yellow * 0.5f, .3f));
+        colors.SetLoops(-1, LoopType.Restart).SetEase(Ease.Linear);
 
 
     }
