@@ -240,11 +240,8 @@ public class CarParkUICtrl : MonoBehaviour
 
 	public void freshCrankAndShovelDirection ()
 	{
-		float crankValue = crankSlider.value * 100.0f;
-		float shovelValue = shovelSlider.value * 100.0f;
-
-		crankSliderTargetValue = (int)crankValue;
-		shovelSliderTargetValue = (int)shovelValue;
+		crankSliderTargetValue = (int)(crankSlider.value * 100.0f);
+		shovelSliderTargetValue = (int)(shovelSlider.value * 100.0f);
 
 
         FreshLoaderCrankAndShovel();
@@ -331,7 +328,7 @@ public class CarParkUICtrl : MonoBehaviour
    public void FreshControlState()
     {
         if (controlButtons.Length == 0)
-            controlButtons = controlRoots.gameObject.GetComponentsInChildren<AxisTouchButton>(true);
+            controlButtons = controlRoots.GetComponentsInChildren<AxisTouchButton>(true);
 
         for (int i = 0; i < controlButtons.Length; i++)
         {
@@ -399,14 +396,14 @@ public class CarParkUICtrl : MonoBehaviour
             //设置slider 
             if (flag)
             {
-                crankSliderMask.transform.localScale = new Vector3(1, 1, 1);
-                shovelSliderMask.transform.localScale = new Vector3(1, 1, 1);
+                crankSliderMask.transform.localScale = Vector3.one;
+                shovelSliderMask.transform.localScale = Vector3.one;
             }
 
             if (!flag)
             {
-                crankSliderMask.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
-                shovelSliderMask.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
+                crankSliderMask.transform.localScale = Vector3.zero;
+                shovelSliderMask.transform.localScale = Vector3.zero;
             }
         }
 

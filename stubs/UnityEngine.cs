@@ -27,7 +27,6 @@ public class GameObject : Object
     public Transform transform;
     public bool activeSelf { get; private set; } = true;
     public GameObject(string name) { this.name = name; transform = new Transform { gameObject = this }; all.Add(this); }
-    public GameObject gameObject => this;
     public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
     public void SetActive(bool value) => activeSelf = value;
     public static GameObject Find(string name) => all.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
