@@ -69,7 +69,7 @@ public class Cover : ZallalinComponent {
     {  bool islock =!ModeInfo.GetSington().UnlockFreeMode();
         lockFressModeButton.SetActive(islock);
         nomalFreeModeButton.SetActive(!islock);
-        freeModeFriceText.text = freeModePrice.ToString();
+        freeModeFriceText.text = freeModePrice;
     }
 
     bool isHide = true;
