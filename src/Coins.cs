@@ -34,9 +34,7 @@ public class Coins : MonoBehaviour
     public static string ToSeparatedNumber(string targetString, int targetSeparatedCount = 3, string targetSeparatedString = ",")
     {
 
-        string tragetOldString = targetString;
-
-        int tragetGtBit = 0;
+        int digitCount = 0;
         int nPoint = targetString.LastIndexOf(".");
 
         if (nPoint == -1) nPoint = targetString.Length;
@@ -44,13 +42,13 @@ public class Coins : MonoBehaviour
 
         for (int i = nPoint - 1; i >= 0; i--)
         {
-            tragetGtBit++;
-            if (tragetGtBit % targetSeparatedCount == 0 && tragetGtBit != 0 && i != 0)
+            digitCount++;
+            if (digitCount % targetSeparatedCount == 0 && digitCount != 0 && i != 0)
             {
-                tragetOldString = tragetOldString.Insert(i, targetSeparatedString);
+                targetString = targetString.Insert(i, targetSeparatedString);
             }
         }
-        return tragetOldString;
+        return targetString;
 
     }
     #endregion 数字格式化带，（分隔符的格式化字符串）
